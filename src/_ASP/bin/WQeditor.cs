@@ -87,7 +87,7 @@ namespace WQeditControl
             if (this.DesignMode == false)
             {
                 appPath = System.Web.HttpContext.Current.Request.ApplicationPath.ToString();
-                if (System.Web.HttpContext.Current.Request.Cookies["WQpastCookie"] == null)
+                if (System.Web.HttpContext.Current.Request.Cookies["WQeditCookie"] == null)
                 {
                     HttpCookie messageCookie = new HttpCookie("WQeditCookie");
                     messageCookie.Value = "WQedit";
