@@ -1,15 +1,16 @@
-// Stand-in for Internet Explorer: gives Chromium the three IE behaviours the WQeditor script relies on. Load it after the control.
+// Stand-in for Internet Explorer: gives Chromium the three IE behaviours the WQeditor script relies on. Load it after the controls.
 (function () {
-  var frame = document.getElementById("WQfcontent");
-  var win = frame.contentWindow;
-  // IE fires the iframe's onblur when focus leaves the editing frame; Chromium fires blur only on the frame's window.
-  win.addEventListener("blur", function () { frame.onblur(); });
-  // IE's document.selection.createRange().pasteHTML(html): insert at the caret.
-  win.document.selection = {
-    createRange: function () {
-      return { pasteHTML: function (html) { win.document.execCommand("insertHTML", false, html); } };
-    }
-  };
+  Array.prototype.forEach.call(document.querySelectorAll("td.GaldanexContentTd iframe"), function (frame) {
+    var win = frame.contentWindow;
+    // IE fires the iframe's onblur when focus leaves the editing frame; Chromium fires blur only on the frame's window.
+    win.addEventListener("blur", function () { frame.onblur(); });
+    // IE's document.selection.createRange().pasteHTML(html): insert at the caret.
+    win.document.selection = {
+      createRange: function () {
+        return { pasteHTML: function (html) { win.document.execCommand("insertHTML", false, html); } };
+      }
+    };
+  });
   // IE asks for the URL itself when createlink comes without one.
   var formatText = WQFormatText;
   WQFormatText = function (command, option) {

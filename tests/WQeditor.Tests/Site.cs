@@ -14,12 +14,15 @@ namespace WQeditor.Tests
     public class Site : IDisposable
     {
         public static readonly string Root = FindRoot(AppContext.BaseDirectory);
+        /// <summary>A page with two editors, the second in a naming container, and a hidden third.</summary>
+        static readonly string EditorsPage = Path.Combine(Root, "src", "_ASP", "Editors.aspx");
         public readonly HttpClient Http = new HttpClient(new HttpClientHandler { UseCookies = false }) { BaseAddress = new Uri("http://127.0.0.1:8080/") };
         public readonly ChromeDriver Browser;
         readonly Process server;
 
         public Site()
         {
+            File.Copy(Path.Combine(Root, "tests", "WQeditor.Tests", "Editors.aspx"), EditorsPage, true);
             server = Process.Start(new ProcessStartInfo("bash", "start.sh") { WorkingDirectory = Root });
             DateTime deadline = DateTime.Now.AddMinutes(2);
             while (!Started())
@@ -49,7 +52,12 @@ namespace WQeditor.Tests
         public void OpenAndType(string text)
         {
             Browser.Navigate().GoToUrl(Http.BaseAddress);
-            Browser.SwitchTo().Frame("WQfcontent");
+            Type("Content_WQfcontent", text);
+        }
+
+        public void Type(string frame, string text)
+        {
+            Browser.SwitchTo().Frame(Browser.FindElement(By.Id(frame)));
             IWebElement body = Browser.FindElement(By.TagName("body"));
             body.Click();
             body.SendKeys(text);
@@ -84,6 +92,7 @@ namespace WQeditor.Tests
         {
             Browser.Quit();
             server.Kill(true);
+            File.Delete(EditorsPage);
         }
     }
 

@@ -25,7 +25,7 @@ namespace WQeditControl
         public bool LoadPostData(string postDataKey, System.Collections.Specialized.NameValueCollection postCollection)
         {
             String presentValue=viewText;
-            String postedValue = postCollection[this.ID];
+            String postedValue = postCollection[postDataKey];
             if (presentValue == null || !presentValue.Equals(postedValue))
             {
                 Text = postedValue;
@@ -83,6 +83,7 @@ namespace WQeditControl
         public override void RenderControl(HtmlTextWriter writer)
         {
             base.RenderControl(writer);
+            if (!this.Visible) return;
             string appPath = "/";
             if (this.DesignMode == false)
             {
@@ -102,19 +103,19 @@ namespace WQeditControl
                   "\tfont-size:12px;\r\n" +
                   "\tpadding:4px;\r\n\tfont-family:Tahoma;\r\n\tcolor:#444444;\r\n}\r\n.t1\r\n{\r\n\tfont-size:12px;\r\n\tcolor:#444444;\r\n\tfont-family:Tahoma;\r\n" +
                   "}\r\niframe\r\n{\r\n" +
-                  "\tborder:solid 1px #EAEAEA;\r\n\twidth:100%;\r\n\theight:100%;\r\n\tpadding:0px;\r\n\tmargin:0px;\r\n}\r\n\r\n#WQEditTable\r\n{\r\n\twidth:" + _width +
+                  "\tborder:solid 1px #EAEAEA;\r\n\twidth:100%;\r\n\theight:100%;\r\n\tpadding:0px;\r\n\tmargin:0px;\r\n}\r\n\r\n#"+this.ClientID+"_WQEditTable\r\n{\r\n\twidth:" + _width +
                   ";\r\n\theight:"+_height+";\r\n\tborder:solid 1px #A0B2C3;\r\n" +
-                  "\tbackground-color:#D5E4F2;\r\n}\r\n\r\n#WQEditTable .GaldanexEditTd\r\n{\r\n" +
-                  "\twidth:auto;\r\n    height:auto;\r\n}\r\n#WQEditTable .GaldanexEditTd a\r\n{\r\n" +
+                  "\tbackground-color:#D5E4F2;\r\n}\r\n\r\n#"+this.ClientID+"_WQEditTable .GaldanexEditTd\r\n{\r\n" +
+                  "\twidth:auto;\r\n    height:auto;\r\n}\r\n#"+this.ClientID+"_WQEditTable .GaldanexEditTd a\r\n{\r\n" +
                   "\tdisplay:block;\r\n\twidth:auto;\r\n\theight:22px;\r\n\tbackground:url(\""+RootPath+"editimage/skins.png\") repeat-x left -66px;\r\n" +
-                  "\ttext-decoration:none;\r\n\tfloat:left;\r\n}\r\n#WQEditTable .GaldanexEditTd a:hover\r\n{    \r\n" +
+                  "\ttext-decoration:none;\r\n\tfloat:left;\r\n}\r\n#"+this.ClientID+"_WQEditTable .GaldanexEditTd a:hover\r\n{    \r\n" +
                   "\tbackground-color:#EAF2F9;\r\n\tbackground-position:left -88px;\r\n}\r\n" +
-                  "#WQEditTable .GaldanexEditTd img\r\n{\r\n" +
-                  "\tvertical-align:middle;\r\n\tborder:0px;\r\n}\r\n#WQEditTable .GaldanexEditTd .sLeft\r\n{\r\n" +
-                  "\tdisplay:block;\r\n\tfloat:left;\r\n\twidth:2px;\r\n\theight:22px;\r\n\tbackground:url(\""+RootPath+"editimage/skins.png\") no-repeat left -22px;\r\n}\r\n#WQEditTable .GaldanexEditTd .sRight\r\n{\r\n" +
+                  "#"+this.ClientID+"_WQEditTable .GaldanexEditTd img\r\n{\r\n" +
+                  "\tvertical-align:middle;\r\n\tborder:0px;\r\n}\r\n#"+this.ClientID+"_WQEditTable .GaldanexEditTd .sLeft\r\n{\r\n" +
+                  "\tdisplay:block;\r\n\tfloat:left;\r\n\twidth:2px;\r\n\theight:22px;\r\n\tbackground:url(\""+RootPath+"editimage/skins.png\") no-repeat left -22px;\r\n}\r\n#"+this.ClientID+"_WQEditTable .GaldanexEditTd .sRight\r\n{\r\n" +
                   "\tdisplay:block;\r\n\tfloat:left;\r\n\twidth:2px;\r\n\theight:22px;\r\n\tbackground:url(\""+RootPath+"editimage/skins.png\") no-repeat left 0px;\r\n\tmargin:0px 4px 0px 0px;\r\n" +
-                  "}\r\n#WQEditTable .GaldanexEditTd .sCenter\r\n{\r\n" +
-                  "\tdisplay:block;\r\n\tfloat:left;\r\n\twidth:2px;\r\n\theight:22px;\r\n\tbackground:url(\""+RootPath+"editimage/skins.png\") no-repeat left -44px;\r\n}\r\n\r\n#WQEditTable .GaldanexContentTd\r\n{\r\n" +
+                  "}\r\n#"+this.ClientID+"_WQEditTable .GaldanexEditTd .sCenter\r\n{\r\n" +
+                  "\tdisplay:block;\r\n\tfloat:left;\r\n\twidth:2px;\r\n\theight:22px;\r\n\tbackground:url(\""+RootPath+"editimage/skins.png\") no-repeat left -44px;\r\n}\r\n\r\n#"+this.ClientID+"_WQEditTable .GaldanexContentTd\r\n{\r\n" +
                   "\theight:100%;\r\n    vertical-align:top;\r\n    background-color:#FFFFFF;\r\n}\r\n\r\ntd.GaldanexModelTd a\r\n{\r\n" +
                   "\tpadding:4px;\r\n\tborder:solid 1px #D5E4F2;\r\n\ttext-decoration:none;\t\r\n\tdisplay:block;\r\n\twidth:auto;\r\n" +
                   "\theight:auto;\r\n\tfloat:left;\r\n\tcolor:#444444;\r\n\tfont-size:12px;\r\n\tfont-family:Tahoma;\r\n}\r\ntd.GaldanexModelTd a:hover\r\n{\r\n" +
@@ -163,10 +164,9 @@ namespace WQeditControl
                 "    aobj.style.opacity=invalue/100;\r\n  }\r\n" +
                 "  else\r\n  {\r\n" +
                 "    aobj.style.filter=\"alpha(opacity=\"+invalue+\")\";\r\n  }  \r\n}\r\n" +
-                "function WQeditboxBlur()\r\n{\r\n" +
-                "  WQeditHidden=document.getElementById(\"" +
-                this.ID + "\");  \r\n" +
-                "  WQeditHidden.value=WQeditObj.contentWindow.document.body.innerHTML;  \r\n" +
+                "function WQeditboxBlur(WQeditFrame,WQeditHiddenID)\r\n{\r\n" +
+                "  WQeditHidden=document.getElementById(WQeditHiddenID);  \r\n" +
+                "  WQeditHidden.value=WQeditFrame.contentWindow.document.body.innerHTML;  \r\n" +
                 "}\r\n" +
                 "function WQeditInsertPast()\r\n{\r\n" +
                 "  WQIframePast=document.createElement(\"IFRAME\");\r\n" +
@@ -231,7 +231,7 @@ namespace WQeditControl
                 " this.closed=function()\r\n  {\r\n    _showBGobj.style.display=_showFormDialog.style.display=\"none\";\r\n  }  \r\n  " +
                 "_showBGobj.ondblclick=function()\r\n  {\r\n    WQeditInsertClosed();\r\n  }\r\n}\r\n</script>";
             
-                string jpH2 = jpH1+jph2C1+"\r\n<table cellpadding=\"0\" cellspacing=\"4\" ID=\"WQEditTable\">\r\n" +
+                string jpH2 = jpH1+jph2C1+"\r\n<table cellpadding=\"0\" cellspacing=\"4\" ID=\"" + this.ClientID + "_WQEditTable\" onclick=\"WQeditObj=this.getElementsByTagName('IFRAME')[0];WQtrList=this.getElementsByTagName('TR');_XHobj=WQtrList[3].getElementsByTagName('TD')[0];\">\r\n" +
                   "      <tr>\r\n" +
                   "      <td class=\"GaldanexEditTd\">\r\n" +
                   "        <label class=\"sLeft\"></label>          \r\n" +
@@ -284,7 +284,7 @@ namespace WQeditControl
                   "\t\t<option value=\"#974806\" style=\"background-color:#974806;color:#FFFFFF;\">#974806</option>\r\n" +
                   "\t\t<option value=\"#C00000\" style=\"background-color:#C00000;color:#FFFFFF;\">#C00000</option>\t\t\r\n" +
                   "        </select>\r\n      </td>\r\n      </tr>\r\n      <tr>\r\n      <td class=\"GaldanexEditTd\">\r\n        <label class=\"sLeft\"></label>\r\n" +
-                  "        <textarea id=\"" + this.ID + "\" name=\"" + this.ID + "\">"+HttpUtility.HtmlEncode(viewText)+"</textarea>\r\n" +
+                  "        <textarea id=\"" + this.ClientID + "\" name=\"" + this.UniqueID + "\">"+HttpUtility.HtmlEncode(viewText)+"</textarea>\r\n" +
                   "        <a href=\"JavaScript:WQFormatText('Justifyleft');\"><img src=\"" + RootPath + "editimage/justifyleft.gif\" alt=\"左对齐\" /></a>\r\n" +
                   "        <a href=\"JavaScript:WQFormatText('JustifyCenter');\"><img src=\"" + RootPath + "editimage/justifycenter.gif\" alt=\"居中对齐\" /></a>\r\n" +
                   "        <a href=\"JavaScript:WQFormatText('JustifyRight');\"><img src=\"" + RootPath + "editimage/justifyright.gif\" alt=\"右中对齐\" /></a>\r\n" +
@@ -306,7 +306,7 @@ namespace WQeditControl
                   "        <a href=\"JavaScript:WQeditInsertPast();\"><img src=\"" + RootPath + "editimage/part.gif\" alt=\"插入附件\" /></a>         \r\n" +
                   "        <a href=\"JavaScript:WQFormatText('RemoveFormat');\"><img src=\"" + RootPath + "editimage/removeformat.gif\" alt=\"清除格式\" /></a> \r\n" +
                   "        <label class=\"sRight\"></label>              \r\n      </td>\r\n      </tr>\r\n" +
-                  "      <tr>\r\n      <td class=\"GaldanexContentTd\">\r\n          <iframe id=\"WQfcontent\" frameborder=\"0\" src=\"\" marginheight=\"0\" marginwidth=\"0\" scrolling=\"auto\" onblur=\"WQeditboxBlur()\"></iframe>\r\n" +
+                  "      <tr>\r\n      <td class=\"GaldanexContentTd\">\r\n          <iframe id=\"" + this.ClientID + "_WQfcontent\" frameborder=\"0\" src=\"\" marginheight=\"0\" marginwidth=\"0\" scrolling=\"auto\" onblur=\"WQeditboxBlur(this,'" + this.ClientID + "')\"></iframe>\r\n" +
                   "      </td>\r\n      </tr>\r\n      <tr>\r\n" +
                   "      <td class=\"GaldanexModelTd\">" +
                   "<label>" +
@@ -317,14 +317,14 @@ namespace WQeditControl
                   "      </tr>\r\n    </table>\r\n" +
                   "<script language=\"JavaScript\">\r\nvar WQeditObj=false;\r\n" +
                   "var WQeditModel=\"design\";\r\nvar WQtempContent=false;\r\n" +
-                  "WQeditObj=document.getElementById(\"WQfcontent\");\r\n" +
+                  "WQeditObj=document.getElementById(\"" + this.ClientID + "_WQfcontent\");\r\n" +
                   "WQeditObj.contentWindow.document.designMode=\"On\";\r\n" +
                   "WQeditObj.contentWindow.document.open();\r\n" +
                   "WQeditObj.contentWindow.document.close();\r\n" +
                   "WQeditObj.contentWindow.document.contentEditable=\"true\";\r\n" +
-                  "WQeditObj.contentWindow.document.body.innerHTML=document.getElementById(\"" + this.ID + "\").value;\r\n" +
+                  "WQeditObj.contentWindow.document.body.innerHTML=document.getElementById(\"" + this.ClientID + "\").value;\r\n" +
                   "WQtempContent=WQeditObj.contentWindow.document.body.innerText;\r\n" +
-                  "var WQtrList=document.getElementById(\"WQEditTable\").getElementsByTagName(\"TR\");\r\n" +
+                  "var WQtrList=document.getElementById(\"" + this.ClientID + "_WQEditTable\").getElementsByTagName(\"TR\");\r\n" +
                   "var _XHobj=WQtrList[3].getElementsByTagName(\"TD\")[0];\r\n" +
                   "var _WQInsertPast=false;\r\nvar _WQInsertTable=false;\r\n</script>";
             
