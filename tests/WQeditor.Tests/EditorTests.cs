@@ -60,7 +60,7 @@ namespace WQeditor.Tests
             Assert.Null(site.Script("return document.getElementById('Hidden')"));
             site.Type("First_WQfcontent", "one" + Keys.Control + "a");
             site.Browser.FindElement(By.CssSelector("#First_WQEditTable a[href*=\"'bold'\"]")).Click();
-            site.Wait(() => (string)site.Script("return document.getElementById('First_WQfcontent').contentWindow.document.body.innerHTML") == "<b>one</b>");
+            site.Wait(() => site.FrameHtml() == "<b>one</b>");
             site.Type("View_Second_WQfcontent", "two");
             site.Browser.FindElement(By.Id("Save")).Click();
 
