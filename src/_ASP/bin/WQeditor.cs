@@ -90,16 +90,16 @@ namespace WQeditControl
                 appPath = System.Web.HttpContext.Current.Request.ApplicationPath.ToString();
                 if (System.Web.HttpContext.Current.Request.Cookies["WQeditCookie"] == null)
                 {
-                    HttpCookie messageCookie = new HttpCookie("WQeditCookie");
-                    messageCookie.Value = "WQedit";
-                    System.Web.HttpContext.Current.Response.Cookies.Add(messageCookie);
+                    HttpCookie editCookie = new HttpCookie("WQeditCookie");
+                    editCookie.Value = "WQedit";
+                    System.Web.HttpContext.Current.Response.Cookies.Add(editCookie);
                 }
             }
             if (appPath != "/")
             {
                 RootPath = appPath + "/";
             }
-            string jpH1 = "\r\n<style type=\"text/css\">\r\ninput\r\n{\r\n" +
+            string styleHtml = "\r\n<style type=\"text/css\">\r\ninput\r\n{\r\n" +
                   "\tfont-size:12px;\r\n" +
                   "\tpadding:4px;\r\n\tfont-family:Tahoma;\r\n\tcolor:#444444;\r\n}\r\n.t1\r\n{\r\n\tfont-size:12px;\r\n\tcolor:#444444;\r\n\tfont-family:Tahoma;\r\n" +
                   "}\r\niframe\r\n{\r\n" +
@@ -137,7 +137,7 @@ namespace WQeditControl
                   _height +
                   ";\r\n" +
                   "  position:relative;\r\n  display:none;\r\n}\r\n</style>\r\n<script language=\"JavaScript\">\r\n";
-            string jph2C1="function WQFormatText(command,option)\r\n{\r\n  WQeditObj.contentWindow.focus();\r\n  " +
+            string scriptHtml="function WQFormatText(command,option)\r\n{\r\n  WQeditObj.contentWindow.focus();\r\n  " +
                 "WQeditObj.contentWindow.document.execCommand(command,'',option);\r\n}\r\nfunction WQselectFontFamily(_fontPro,_fontFamily)\r\n{\r\n  " +
                 "WQeditObj.contentWindow.focus();\r\n  WQeditObj.contentWindow.document.execCommand(_fontPro,'',_fontFamily);\r\n}\r\nfunction WQEditPrint()\r\n{\r\n" +
                 "WQeditObj.contentWindow.window.print();\r\n}\r\nfunction WQmodeXHPost(_post)\r\n{\r\n" +
@@ -231,7 +231,7 @@ namespace WQeditControl
                 " this.closed=function()\r\n  {\r\n    _showBGobj.style.display=_showFormDialog.style.display=\"none\";\r\n  }  \r\n  " +
                 "_showBGobj.ondblclick=function()\r\n  {\r\n    WQeditInsertClosed();\r\n  }\r\n}\r\n</script>";
             
-                string jpH2 = jpH1+jph2C1+"\r\n<table cellpadding=\"0\" cellspacing=\"4\" ID=\"" + this.ClientID + "_WQEditTable\" onclick=\"WQeditObj=this.getElementsByTagName('IFRAME')[0];WQtrList=this.getElementsByTagName('TR');_XHobj=WQtrList[3].getElementsByTagName('TD')[0];\">\r\n" +
+                string editorHtml = styleHtml+scriptHtml+"\r\n<table cellpadding=\"0\" cellspacing=\"4\" ID=\"" + this.ClientID + "_WQEditTable\" onclick=\"WQeditObj=this.getElementsByTagName('IFRAME')[0];WQtrList=this.getElementsByTagName('TR');_XHobj=WQtrList[3].getElementsByTagName('TD')[0];\">\r\n" +
                   "      <tr>\r\n" +
                   "      <td class=\"GaldanexEditTd\">\r\n" +
                   "        <label class=\"sLeft\"></label>          \r\n" +
@@ -328,7 +328,7 @@ namespace WQeditControl
                   "var _XHobj=WQtrList[3].getElementsByTagName(\"TD\")[0];\r\n" +
                   "var _WQInsertPast=false;\r\nvar _WQInsertTable=false;\r\n</script>";
             
-            writer.Write(jpH2);
+            writer.Write(editorHtml);
         }
 
     }
