@@ -87,7 +87,7 @@ namespace WQeditControl
             string appPath = "/";
             if (this.DesignMode == false)
             {
-                appPath = System.Web.HttpContext.Current.Request.ApplicationPath.ToString();
+                appPath = System.Web.HttpContext.Current.Request.ApplicationPath;
                 if (System.Web.HttpContext.Current.Request.Cookies["WQeditCookie"] == null)
                 {
                     HttpCookie editCookie = new HttpCookie("WQeditCookie");
