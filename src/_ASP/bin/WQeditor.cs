@@ -144,14 +144,14 @@ namespace WQeditControl
                 "  XHimg1=\"<img src=\\\"" +
                 RootPath +
                             "editimage/mode_design.gif\\\" alt=\\\"设计\\\" />设计\";\r\n" +
-                "  Xhimg2=\"<img src=\\\"" +
+                "  XHimg2=\"<img src=\\\"" +
                 RootPath +
                 "editimage/mode_code.gif\\\" alt=\\\"代码\\\" />代码\";\r\n" +
                 "  XHalink1=\"<a href=\\\"JavaScript:WQmodeXHPost('design')\\\">\"+XHimg1+\"</a>\";\r\n" +
-                "  XHalink2=\"<a href=\\\"JavaScript:WQmodeXHPost('code')\\\">\"+Xhimg2+\"</a>\";\r\n" +
-                "  XHlabel1=\"<label>\"+XHimg1+\"</label>\";\r\n  xhlabel2=\"<label>\"+Xhimg2+\"</label>\";\r\n" +
+                "  XHalink2=\"<a href=\\\"JavaScript:WQmodeXHPost('code')\\\">\"+XHimg2+\"</a>\";\r\n" +
+                "  XHlabel1=\"<label>\"+XHimg1+\"</label>\";\r\n  XHlabel2=\"<label>\"+XHimg2+\"</label>\";\r\n" +
                 "  if(_post==\"code\")\r\n  {\r\n" +
-                "    _XHobj.innerHTML=XHalink1+xhlabel2;\r\n    WQtempContent=WQeditObj.contentWindow.document.body.innerHTML;\r\n" +
+                "    _XHobj.innerHTML=XHalink1+XHlabel2;\r\n    WQtempContent=WQeditObj.contentWindow.document.body.innerHTML;\r\n" +
                 "    WQtrList[0].style.display=WQtrList[1].style.display=\"none\";\r\n" +
                 "    WQeditObj.contentWindow.document.body.innerText=WQtempContent;\r\n" +
                 "    WQeditModel=\"code\";\r\n  }\r\n  else if(_post==\"design\")\r\n  {\r\n    " +
@@ -183,43 +183,43 @@ namespace WQeditControl
                 "function WQeditInsertHTML(_WQurl)\r\n{\r\n" +
                 "  WQeditObj.contentWindow.focus();\r\n  " +
                 "WQ_editObj=WQeditObj.contentWindow.document.selection.createRange();\r\n  " +
-                "var _inertEditHtml=\"\";\r\n  " +
+                "var _insertEditHtml=\"\";\r\n  " +
                 "if(_WQurl.indexOf(\".jpg\")!=-1 || " +
                 "_WQurl.indexOf(\".png\")!=-1 " +
                 "|| _WQurl.indexOf(\".bmp\")!=-1 || " +
                 "_WQurl.indexOf(\".gif\")!=-1 || " +
                 "_WQurl.indexOf(\".bmp\")!=-1)\r\n  {\r\n" +
-                "    _inertEditHtml=\"<img src=\\\"\"+_WQurl+\"\\\" />\";\r\n  }\r\n" +
+                "    _insertEditHtml=\"<img src=\\\"\"+_WQurl+\"\\\" />\";\r\n  }\r\n" +
                 "  else if(_WQurl.indexOf(\".swf\")!=-1)\r\n  {\r\n" +
                 "    _WQembed=window.prompt(\"请输入FLASH文件的宽度和高度(width,height)\",\"300,200\");\r\n    " +
                 "_WQembedSize=_WQembed.split(\",\");\r\n    " +
                 "if(_WQembed!=\"\" || _WQembed!=null)\r\n    {\r\n      " +
-                "_inertEditHtml=\"<embed src=\\\"\"+_WQurl+\"\\\" quality=\\\"high\\\" width=\\\"\"+_WQembedSize[0]+\"\\\" height=\\\"\"+_WQembedSize[1]+\"\\\" align=\\\"middle\\\" allowScriptAccess=\\\"allways\\\" mode=\\\"transparent\\\" type=\\\"application/x-shockwave-flash\\\"></embed>\"  \r\n" +
+                "_insertEditHtml=\"<embed src=\\\"\"+_WQurl+\"\\\" quality=\\\"high\\\" width=\\\"\"+_WQembedSize[0]+\"\\\" height=\\\"\"+_WQembedSize[1]+\"\\\" align=\\\"middle\\\" allowScriptAccess=\\\"allways\\\" mode=\\\"transparent\\\" type=\\\"application/x-shockwave-flash\\\"></embed>\"  \r\n" +
                 "    }\r\n    else\r\n    {\r\n      return;\r\n    }\r\n" +
                 "  }else if(_WQurl.indexOf(\".mp3\")!=-1 || " +
                 "_WQurl.indexOf(\".wmv\")!=-1 || " +
                 "_WQurl.indexOf(\".avi\")!=-1 || " +
                 "_WQurl.indexOf(\".mpeg\")!=-1 || " +
                 "_WQurl.indexOf(\".wma\")!=-1)\r\n  {\r\n" +
-                "    _WQmeditplay=window.prompt(\"请输入媒体文件的宽度和高度(width,height)\",\"300,71\");\r\n    " +
-                "_WQplaySize=_WQmeditplay.split(\",\");\r\n    " +
-                "if(_WQmeditplay!=\"\" || _WQmeditplay!=null)\r\n    {\r\n      " +
-                "_inertEditHtml=\"<embed src=\\\"\"+_WQurl+\"\\\" width=\\\"\"+_WQplaySize[0]+\"\\\" height=\\\"\"+_WQplaySize[1]+\"\\\" autostart=\\\"auto\\\" ShowStatusBar=\\\"1\\\">\";\r\n    }\r\n" +
+                "    _WQmediaplay=window.prompt(\"请输入媒体文件的宽度和高度(width,height)\",\"300,71\");\r\n    " +
+                "_WQplaySize=_WQmediaplay.split(\",\");\r\n    " +
+                "if(_WQmediaplay!=\"\" || _WQmediaplay!=null)\r\n    {\r\n      " +
+                "_insertEditHtml=\"<embed src=\\\"\"+_WQurl+\"\\\" width=\\\"\"+_WQplaySize[0]+\"\\\" height=\\\"\"+_WQplaySize[1]+\"\\\" autostart=\\\"auto\\\" ShowStatusBar=\\\"1\\\">\";\r\n    }\r\n" +
                 "    else\r\n    {\r\n    return;\r\n    }\r\n  }else if(_WQurl.indexOf(\"<table\")!=-1)\r\n" +
-                "  {\r\n    _inertEditHtml=_WQurl;\r\n  }else{\r\n    _inertEditHtml=\"<a href=\\\"\"+_WQurl+\"\\\">\"+_WQurl+\"</a>\";\r\n  }\r\n  " +
-                "WQ_editObj.pasteHTML(_inertEditHtml);\r\n  WQeditInsertClosed();\r\n}\r\n" +
+                "  {\r\n    _insertEditHtml=_WQurl;\r\n  }else{\r\n    _insertEditHtml=\"<a href=\\\"\"+_WQurl+\"\\\">\"+_WQurl+\"</a>\";\r\n  }\r\n  " +
+                "WQ_editObj.pasteHTML(_insertEditHtml);\r\n  WQeditInsertClosed();\r\n}\r\n" +
                 "function WQeditInsertClosed()\r\n{\r\n" +
                 "  if(_WQInsertPast!=false)\r\n  {\r\n" +
                 "    _WQInsertPast.closed();\r\n    _WQInsertPast=false;\r\n  }\r\n" +
                 "  if(_WQInsertTable!=false)\r\n  {\r\n" +
                 "    _WQInsertTable.closed();\r\n    _WQInsertTable=false;\r\n  } \r\n}\r\n\r\n" +
-                "function openShowDialog(_InnerHTMLobj,_InnserHTMLwidth,_InsertHTMLheight)\r\n{\r\n  " +
+                "function openShowDialog(_InnerHTMLobj,_InsertHTMLwidth,_InsertHTMLheight)\r\n{\r\n  " +
                 "var _showBGobj=document.createElement(\"DIV\");\r\n" +
                 "  _showBGobj.className=\"GaldanexShowFormBG\";  \r\n" +
                 "  _showBGobj.style.height=document.documentElement.clientHeight+\"px\";\r\n" +
                 "  WQappla(_showBGobj,50);\r\n  var _showFormDialog=document.createElement(\"DIV\");\r\n" +
                 "  _showFormDialog.className=\"GaldanexShowFormDiv\";\r\n" +
-                "  _showFormDialog.style.width=_InnserHTMLwidth;\r\n  " +
+                "  _showFormDialog.style.width=_InsertHTMLwidth;\r\n  " +
                 "_showFormDialog.style.height=_InsertHTMLheight;\r\n  " +
                 "_showFormDialog.appendChild(_InnerHTMLobj);\r\n" +
                 "  document.body.appendChild(_showBGobj);\r\n" +
