@@ -187,8 +187,7 @@ namespace WQeditControl
                 "if(_WQurl.indexOf(\".jpg\")!=-1 || " +
                 "_WQurl.indexOf(\".png\")!=-1 " +
                 "|| _WQurl.indexOf(\".bmp\")!=-1 || " +
-                "_WQurl.indexOf(\".gif\")!=-1 || " +
-                "_WQurl.indexOf(\".bmp\")!=-1)\r\n  {\r\n" +
+                "_WQurl.indexOf(\".gif\")!=-1)\r\n  {\r\n" +
                 "    _insertEditHtml=\"<img src=\\\"\"+_WQurl+\"\\\" />\";\r\n  }\r\n" +
                 "  else if(_WQurl.indexOf(\".swf\")!=-1)\r\n  {\r\n" +
                 "    _WQembed=window.prompt(\"请输入FLASH文件的宽度和高度(width,height)\",\"300,200\");\r\n    " +
